@@ -1,8 +1,8 @@
 using System;
-using DravaTia.Model;
 using DravaTia.Services;
 using DravaTia.Views;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 
 [assembly: XamlCompilation(XamlCompilationOptions.Compile)]

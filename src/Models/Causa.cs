@@ -25,7 +25,11 @@ namespace DravaTia.Models
         NO_DELAY,
 
         DAYS_DELAY,
-        BAGAGLIO_MAIN
+        BAGAGLIO_MAIN,
+        NORMAL,
+        OVERBOOKING,
+        PONTE_VOLO,
+        VOLO_CANCELLATO
     }
 
     public class Causa

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net;
-using CardView;
 using DravaTia.Views;
 using DravaTia.Services;
 

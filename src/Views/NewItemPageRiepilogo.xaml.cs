@@ -7,12 +7,10 @@ using System.Reflection;
 using DravaTia.Services;
 using DravaTia.Utils;
 using DravaTia.ViewModels;
-using DravaTia.ConnectionModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
 using Color = Xamarin.Forms.Color;
-using DravaTia.Repository;
 
 namespace DravaTia.Views
 {
