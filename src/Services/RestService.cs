@@ -21,7 +21,7 @@ namespace DravaTia.Services
         /// </summary>
         public RestService()
         {
-            endpoint = new Uri("https://claims-api.example/");
+            endpoint = new Uri(Environment.GetEnvironmentVariable("DRAVATIA_API_URL") ?? "https://claims-api.example/");
             _client = new RestClient(endpoint);
             _client.UseSerializer(() => new JsonNetSerializer());
         }
