@@ -26,7 +26,7 @@ namespace DravaTia
                 WebContent = new WebContent();
                 MainPage = new MainPage(WebContent);
             }
-            catch (System.Net.WebException)
+            catch (AggregateException)
             {
                 MainPage = new MainPage(null);
             }

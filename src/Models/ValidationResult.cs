@@ -17,15 +17,15 @@ namespace DravaTia.Models
         }
 
         /// <summary>
-        /// Each condition is evaluated once here; two failing constraints with the same key make
-        /// ToDictionary throw.
+        /// Each condition is evaluated once here; when several constraints with the same key fail,
+        /// the first one's message is kept.
         /// </summary>
         public ValidationResult(List<Tuple<Func<bool>, string, string>> constraints)
         {
             errors = constraints
                 .Where(x => !x.Item1())
-                .Select(x => (x.Item2, x.Item3))
-                .ToDictionary(x => x.Item1, x => x.Item2);
+                .GroupBy(x => x.Item2)
+                .ToDictionary(x => x.Key, x => x.First().Item3);
         }
 
 

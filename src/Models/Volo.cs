@@ -6,9 +6,6 @@ namespace DravaTia.Models
 {
     public class Volo
     {
-        /// <summary>
-        /// The setter ignores the first value assigned and only stores later ones.
-        /// </summary>
         private DateTime dataVolo;
         private bool dataVoloSetted;
 
@@ -26,15 +23,9 @@ namespace DravaTia.Models
             }
             set
             {
-                if (dataVoloSetted)
-                {
-                    // A null value here throws, since Value is read on an empty nullable.
-                    dataVolo = value.Value;
-                }
-                else
-                {
-                    dataVoloSetted = true;
-                }
+                // A null value here throws, since Value is read on an empty nullable.
+                dataVolo = value.Value;
+                dataVoloSetted = true;
             }
         }
 

@@ -32,13 +32,13 @@ namespace DravaTia.Services
         });
 
         /// <summary>
-        /// Every flight gets four checks, keyed by its index, so flight 2 fails under "numeroVolo2"
-        /// or "dataVolo2".
+        /// Every flight gets four checks, keyed by its number counted from 1 as the page shows it,
+        /// so flight 2 fails under "numeroVolo2" or "dataVolo2".
         /// </summary>
         public static Models.ValidationResult VoliCheck(Pratica pratica) => new Models.ValidationResult(
 
                 Enumerable.Range(0, pratica.Voli.Count)
-                .Select<int, (int, Volo)>(x => (x, pratica.Voli[x]))
+                .Select<int, (int, Volo)>(x => (x + 1, pratica.Voli[x]))
                 .SelectMany<(int, Volo), System.Tuple<System.Func<bool>, string, string>>(x => new System.Collections.Generic.List<System.Tuple<Func<bool>, string, string>>() {
                     new System.Tuple<Func<bool>, string, string>(x.Item2.NumeroVolo.MinLength(1), "numeroVolo" + x.Item1, "Numero volo " + x.Item1 + " è obbligatorio"),
                     new System.Tuple<Func<bool>, string, string>(x.Item2.NumeroVolo.MaxLength(5), "numeroVolo" + x.Item1, "Numero volo " + x.Item1 + " non valido"),

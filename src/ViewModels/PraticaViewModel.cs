@@ -215,10 +215,10 @@ namespace DravaTia.ViewModels
         private IList<Causa> cause;
         private Causa causa;
         private int numeroVoli;
-        private bool isOreMinutiRitardoVisible;
+        private bool isOreMinutiRitardoVisible = true;
         private bool isGiorniRitardoVisible;
         private bool isCausaBagaglioVisible;
-        private bool isRitardoVisible;
+        private bool isRitardoVisible = true;
         private Causa causaBagaglio;
         #endregion
     }
