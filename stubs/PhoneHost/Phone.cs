@@ -37,7 +37,6 @@ namespace PhoneHost
         /// </summary>
         public static void Setup()
         {
-            SynchronizationContext.SetSynchronizationContext(loop);
             if (initialized) return;
             initialized = true;
             Device.PlatformServices = new PlatformServices();
