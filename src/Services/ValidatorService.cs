@@ -48,7 +48,7 @@ namespace DravaTia.Services
                 .Union(Enumerable.Range(0, pratica.Voli.Count)
                 .Select<int, (int, Volo)>(x => (x, pratica.Voli[x]))
                 .Select<(int, Volo), System.Func<bool>>(x => x.Item2.VoloDisagiato.NotNull().And(() => x.Item2.VoloDisagiato))
-                .Aggregate((x, y) => x.Or(y))
+                .Aggregate((Func<bool>)(() => false), (x, y) => x.Or(y))
                 .Yield()
                 .Select(x => new System.Tuple<Func<bool>, string, string>(x, "voloDisagiato", "Nessun volo selezionato"))).ToList()
             );

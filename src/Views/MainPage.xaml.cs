@@ -43,9 +43,10 @@ namespace DravaTia.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Reset on disappearing; if a pushed page stays on the stack, the next FAQ or Contacts
-            // click will not pop it first.
-            this.status = NavigationStatus.HOME;
+            // Reset only when no page is left above the menu, so a page still pushed is popped by
+            // the next FAQ, Contacts or Home click.
+            if (Navigation.NavigationStack.Count == 1)
+                this.status = NavigationStatus.HOME;
         }
 
         private async void CheckForAlert(WebContent webContent) {

@@ -4,6 +4,7 @@ using DravaTia.ViewModels;
 using dotMorten.Xamarin.Forms;
 using System;
 using System.Collections.ObjectModel;
+using System.Net;
 using System.Reflection;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -40,10 +41,18 @@ namespace DravaTia.Views
             if (args.Reason == AutoSuggestionBoxTextChangeReason.UserInput)
             {
                 string filter = sender.Text;
-                // Each keystroke issues a request, and a slower earlier reply can overwrite a
-                // later one's suggestions.
-                var compagnie = await PraticaViewModel.RestService.GetCompagnie(filter);
-                sender.ItemsSource = new ObservableCollection<CompagniaAerea>(compagnie);
+                // Each keystroke issues a request; a reply for text that has changed since is
+                // dropped, so it cannot replace the suggestions for the current text.
+                try
+                {
+                    var compagnie = await PraticaViewModel.RestService.GetCompagnie(filter);
+                    if (sender.Text == filter)
+                        sender.ItemsSource = new ObservableCollection<CompagniaAerea>(compagnie);
+                }
+                catch (WebException)
+                {
+                    await DisplayAlert("Attenzione", "Errore nella comunicazione con i server, si prega di riprovare più tardi", "OK");
+                }
             }
             else if (args.Reason == AutoSuggestionBoxTextChangeReason.SuggestionChosen)
             {

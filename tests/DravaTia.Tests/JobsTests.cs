@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using DravaTia.Models;
 using DravaTia.Services;
 using PhoneHost;
@@ -88,6 +89,30 @@ namespace DravaTia.Tests
             Assert.Equal("Viaggiavo con mio figlio", pratica.Note);
             Assert.Equal(("Mario", "Rossi"), (pratica.Anagrafica.Nome, pratica.Anagrafica.Cognome));
             Assert.True(pratica.AccContratto && pratica.AccPrivacy);
+        }
+
+        [Fact]
+        public void NuovaPratica_ServerPersoCercandoLaCompagnia_AvvisaERestaAiVoli()
+        {
+            var url = Environment.GetEnvironmentVariable("DRAVATIA_API_URL");
+            var server = ClaimsServer.Server.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            server.StartAsync().Wait();
+            Environment.SetEnvironmentVariable("DRAVATIA_API_URL", server.Urls.First() + "/");
+            try
+            {
+                Play("tap 1", "pick 1 0", "tap 5");
+                // Stopped off the host's loop thread, whose context nothing pumps while it waits.
+                Task.Run(() => server.DisposeAsync().AsTask()).Wait();
+                var output = new StringWriter();
+                Phone.Run(new StringReader("type 2 nord"), output);
+
+                Assert.EndsWith(ErroreServer + "\n" + LastScreen(output.ToString()), output.ToString());
+                Assert.StartsWith("=== NewItemPageVoli ===", LastScreen(output.ToString()));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DRAVATIA_API_URL", url);
+            }
         }
 
         [Fact]

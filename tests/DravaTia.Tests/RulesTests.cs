@@ -57,6 +57,9 @@ namespace DravaTia.Tests
 
             pratica.Voli[1] = VoloCompleto(true);
             Assert.False(ValidatorService.VoliCheck(pratica).HasErrors);
+
+            pratica.Voli = new List<Volo>();
+            Assert.Equal("\nNessun volo selezionato", ValidatorService.VoliCheck(pratica).ErrorMessage());
         }
 
         [Fact]
