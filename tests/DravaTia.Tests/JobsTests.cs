@@ -103,11 +103,12 @@ namespace DravaTia.Tests
                 Play("tap 1", "pick 1 0", "tap 5");
                 // Stopped off the host's loop thread, whose context nothing pumps while it waits.
                 Task.Run(() => server.DisposeAsync().AsTask()).Wait();
-                var output = new StringWriter();
-                Phone.Run(new StringReader("type 2 nord"), output);
+                var writer = new StringWriter();
+                Phone.Run(new StringReader("type 2 nord"), writer);
+                var output = writer.ToString();
 
-                Assert.EndsWith(ErroreServer + "\n" + LastScreen(output.ToString()), output.ToString());
-                Assert.StartsWith("=== NewItemPageVoli ===", LastScreen(output.ToString()));
+                Assert.EndsWith(ErroreServer + "\n" + LastScreen(output), output);
+                Assert.StartsWith("=== NewItemPageVoli ===", LastScreen(output));
             }
             finally
             {
