@@ -129,9 +129,9 @@ namespace DravaTia.ViewModels
             }
 
 
-            List<Volo> lists = new List<Volo>(Enumerable.Range(0, numeroVoli).Select(generator));
-            Pratica.Voli = lists;
-            return lists;
+            List<Volo> voli = new List<Volo>(Enumerable.Range(0, numeroVoli).Select(generator));
+            Pratica.Voli = voli;
+            return voli;
         }
 
         public string CondizioniContrattuali { get; set; }
